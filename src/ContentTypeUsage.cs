@@ -1,0 +1,132 @@
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Diagnostics.CodeAnalysis;
+using System.Text.Json.Serialization;
+using Dalnonix.Cms.Preview1.Content.Models.Json;
+
+namespace Dalnonix.Cms.Preview1.Content.Models;
+
+/// <summary>Defines content type usage.</summary>
+[Dalnonix.Cms.StringEnum]
+[TypeConverter(typeof(ContentTypeUsageTypeConverter))]
+[JsonConverter(typeof(ContentTypeUsageJsonConverter))]
+[DebuggerDisplay("{_value,nq}")]
+public readonly struct ContentTypeUsage : IEquatable<ContentTypeUsage>
+{
+    /// <summary>
+    /// Null only for default(ContentTypeUsage); members below treat it like an empty string.
+    /// </summary>
+    private readonly string _value;
+
+    private ContentTypeUsage(string value)
+        => _value = value;
+
+    /// <summary>Gets the length of the value.</summary>
+    [JsonIgnore]
+    public int Length => _value?.Length ?? 0;
+
+    /// <summary>
+    /// Specifies a <see cref="ContentType"/> for a property.
+    /// </summary>
+    public static ContentTypeUsage Property { get; } = new ContentTypeUsage("property");
+
+    /// <summary>
+    /// Specifies a <see cref="ContentType"/> for content.
+    /// </summary>
+    public static ContentTypeUsage Instance { get; } = new ContentTypeUsage("instance");
+
+    /// <summary>
+    /// Values must be declared after the static properties it lists, since static fields initialize
+    /// in text order and earlier placement would capture default values.
+    /// </summary>
+    private static readonly ContentTypeUsage[] Values = new[]
+    {
+        Property,
+        Instance
+    };
+    private static readonly HashSet<ContentTypeUsage> ValueSet = new HashSet<ContentTypeUsage>(Values);
+
+    /// <inheritdoc />
+    public override string ToString() => _value ?? string.Empty;
+
+    /// <inheritdoc />
+    public bool Equals(ContentTypeUsage other)
+    {
+        // Case-insensitive comparison; null and empty count as equal, so default equals a value
+        // made from "".
+        return
+            string.Equals(_value, other._value, StringComparison.OrdinalIgnoreCase)
+            || (string.IsNullOrEmpty(_value) && string.IsNullOrEmpty(other._value));
+    }
+
+    /// <inheritdoc />
+    [EditorBrowsable(EditorBrowsableState.Never)]
+    public override bool Equals(object? obj)
+    {
+        return obj is ContentTypeUsage value && Equals(value);
+    }
+
+    /// <inheritdoc />
+    [EditorBrowsable(EditorBrowsableState.Never)]
+    public override int GetHashCode()
+    {
+        // Null and empty share hash 0 to agree with Equals, which treats them as equal.
+        if (string.IsNullOrEmpty(_value))
+        {
+            return 0;
+        }
+
+        return _value.GetHashCode(StringComparison.OrdinalIgnoreCase);
+    }
+
+    /// <summary>
+    /// Converts the specified <see cref="string"/> to a <see cref="ContentTypeUsage"/>.
+    /// </summary>
+    /// <param name="value">A string containing a value.</param>
+    /// <returns>The type instance that corresponds to the specified value.</returns>
+    /// <exception cref="ArgumentNullException"><paramref name="value"/> is null.</exception>
+    public static explicit operator ContentTypeUsage(string value)
+    {
+        ArgumentNullException.ThrowIfNull(value, nameof(value));
+
+        var enumValue = new ContentTypeUsage(value);
+        // A known value maps to its canonical instance, so "PROPERTY" returns Property with its
+        // lowercase spelling; unknown strings are kept as given rather than rejected.
+        return ValueSet.TryGetValue(enumValue, out var knownInstance)
+            ? knownInstance : enumValue;
+    }
+
+    /// <summary>
+    /// Returns a value indicating whether the values of a specified <see cref="ContentTypeUsage"/> and the values
+    /// of a second <see cref="ContentTypeUsage"/> are equal.
+    /// </summary>
+    /// <param name="left">The first value.</param>
+    /// <param name="right">The second value.</param>
+    /// <returns>
+    ///   <c>true</c> if the <paramref name="left"/> and <paramref name="right"/> parameters have the same value;
+    /// otherwise, <c>false</c>.
+    /// </returns>
+    public static bool operator ==(ContentTypeUsage left, ContentTypeUsage right) => left.Equals(right);
+
+    /// <summary>
+    /// Returns a value indicating whether two objects of a specified read-only type to not have the same value.
+    /// </summary>
+    /// <param name="left">The first value.</param>
+    /// <param name="right">The second value.</param>
+    /// <returns>
+    ///   <c>true</c> if the <paramref name="left"/> and <paramref name="right"/> parameters do not the same
+    /// value; otherwise, <c>false</c>.
+    /// </returns>
+    public static bool operator !=(ContentTypeUsage left, ContentTypeUsage right) => !left.Equals(right);
+
+    /// <summary>Gets all defined values.</summary>
+    /// <returns>A collection of defined values.</returns>
+    public static IEnumerable<ContentTypeUsage> GetValues() => Values;
+
+    /// <summary>
+    /// Determines whether a specified value is defined.
+    /// </summary>
+    /// <param name="value">A type.</param>
+    /// <returns><c>true</c> if the specified value is defined; otherwise, <c>false</c>.</returns>
+    public static bool IsDefined(ContentTypeUsage value) => ValueSet.Contains(value);
+}

@@ -1,0 +1,9 @@
+namespace Microsoft.CodeAnalysis
+{
+    /// <summary>
+    /// Marker attribute placed in the build output folder and kept internal to this assembly.
+    /// </summary>
+    [global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
+    [global::System.AttributeUsage(global::System.AttributeTargets.Class)]
+    internal sealed class EmbeddedAttribute : global::System.Attribute { public EmbeddedAttribute() { } }
+}
