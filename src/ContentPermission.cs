@@ -8,32 +8,32 @@ public static class ContentPermission
    /// <summary>
    /// The content read permission.
    /// </summary>
-   public static ResourcePermission Read { get; } = "read";
+   public static ResourcePermission Read { get; } = (ResourcePermission)"read";
 
    /// <summary>
    /// The content create permission.
    /// </summary>
-   public static ResourcePermission Create { get; } = "create";
+   public static ResourcePermission Create { get; } = (ResourcePermission)"create";
 
    /// <summary>
    /// The content edit permission.
    /// </summary>
-   public static ResourcePermission Edit { get; } = "edit";
+   public static ResourcePermission Edit { get; } = (ResourcePermission)"edit";
 
    /// <summary>
    /// The content delete permission.
    /// </summary>
-   public static ResourcePermission Delete { get; } = "delete";
+   public static ResourcePermission Delete { get; } = (ResourcePermission)"delete";
 
    /// <summary>
    /// The content publish permission.
    /// </summary>
-   public static ResourcePermission Publish { get; } = "publish";
+   public static ResourcePermission Publish { get; } = (ResourcePermission)"publish";
 
    /// <summary>
    /// The content administer permission.
    /// </summary>
-   public static ResourcePermission Administer { get; } = "administer";
+   public static ResourcePermission Administer { get; } = (ResourcePermission)"administer";
 
    /// <summary>
    /// Specifies full access.

@@ -25,7 +25,7 @@ namespace Dalnonix.Cms.Preview1.Content.Models.DataAnnotations
             // "en-US".
             if (value is string locale)
             {
-                if (!CultureInfoHelper.IsValidName(locale, allowNeutral: true))
+                if (!CultureInfoHelper.IsValidName(locale, mayBeInvariant: true))
                 {
                     return new ValidationResult(
                         $"The provided locale '{locale}' is invalid. Locale must be a valid IETF BCP-47 language tag.",

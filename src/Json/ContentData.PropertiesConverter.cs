@@ -128,30 +128,30 @@ internal class ContentDataPropertiesConverter
 
         try
         {
-            switch (type)
+            switch (type.ToString())
             {
-                case PropertyDataType.Binary:
+                case PropertyDataTypeKey.Binary:
                     // A null string here makes the Uri constructor throw instead of producing a
                     // null value.
                     return new Uri(reader.GetString()!, UriKind.RelativeOrAbsolute);
-                case PropertyDataType.String:
+                case PropertyDataTypeKey.String:
                     return reader.GetString();
-                case PropertyDataType.Url:
+                case PropertyDataTypeKey.Url:
                     return reader.GetAndValidateUrl(CurrentPropertyPath());
-                case PropertyDataType.Boolean:
+                case PropertyDataTypeKey.Boolean:
                     return reader.GetBoolean();
-                case PropertyDataType.Integer:
+                case PropertyDataTypeKey.Integer:
                     return reader.GetInt32();
-                case PropertyDataType.Float:
+                case PropertyDataTypeKey.Float:
                     return reader.GetAndValidateDouble(CurrentPropertyPath());
-                case PropertyDataType.DateTime:
+                case PropertyDataTypeKey.DateTime:
                     return reader.GetDateTimeOffset();
-                case PropertyDataType.ContentReference:
+                case PropertyDataTypeKey.ContentReference:
                     return ReadContentReference(ref reader, currentProperty, context);
-                case PropertyDataType.Content:
+                case PropertyDataTypeKey.Content:
                     return ReadContentComponent(ref reader,
                         context with { ParentProperty = CurrentPropertyPath() });
-                case PropertyDataType.Component:
+                case PropertyDataTypeKey.Component:
                     // Component properties are assumed to carry a content type key; the
                     // null-forgiving operator makes no check.
                     return ReadComponent(ref reader, contentType!,
@@ -301,17 +301,17 @@ internal class ContentDataPropertiesConverter
     /// <summary>
     /// Anything unmapped, such as Url, gives List&lt;object&gt;.
     /// </summary>
-    private static Type ResolveNetType(PropertyDataType propertyDataType) => propertyDataType switch
+    private static Type ResolveNetType(PropertyDataType propertyDataType) => propertyDataType.ToString() switch
     {
-        PropertyDataType.Binary => typeof(Uri),
-        PropertyDataType.String => typeof(string),
-        PropertyDataType.Boolean => typeof(bool),
-        PropertyDataType.Integer => typeof(int),
-        PropertyDataType.Float => typeof(double),
-        PropertyDataType.DateTime => typeof(DateTimeOffset),
-        PropertyDataType.ContentReference => typeof(ContentReference),
-        PropertyDataType.Content => typeof(IContentComponent),
-        PropertyDataType.Component => typeof(IContentData),
+        PropertyDataTypeKey.Binary => typeof(Uri),
+        PropertyDataTypeKey.String => typeof(string),
+        PropertyDataTypeKey.Boolean => typeof(bool),
+        PropertyDataTypeKey.Integer => typeof(int),
+        PropertyDataTypeKey.Float => typeof(double),
+        PropertyDataTypeKey.DateTime => typeof(DateTimeOffset),
+        PropertyDataTypeKey.ContentReference => typeof(ContentReference),
+        PropertyDataTypeKey.Content => typeof(IContentComponent),
+        PropertyDataTypeKey.Component => typeof(IContentData),
         _ => typeof(object)
     };
 

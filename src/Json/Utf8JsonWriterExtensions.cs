@@ -28,4 +28,15 @@ static partial class Utf8JsonWriterExtensions
             JsonSerializer.Serialize(utf8JsonWriter, value, options);
         }
     }
+
+    /// <summary>
+    /// Nothing is written for a null value; an empty string is written as it is.
+    /// </summary>
+    public static void WritePrimitivePropertyIfNotNull(this Utf8JsonWriter utf8JsonWriter, string key, string? value)
+    {
+        if (value is not null)
+        {
+            utf8JsonWriter.WriteString(key, value);
+        }
+    }
 }

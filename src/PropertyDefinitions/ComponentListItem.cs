@@ -48,4 +48,37 @@ public sealed partial class ComponentListItem : ListPropertyItem, IComponentList
     [Required(AllowEmptyStrings = false, ErrorMessage = "The content type key is required.")]
     [MaxLength(50, ErrorMessage = "The content type key must be a string with a maximum length of '50'.")]
     public string ContentType { get; init; }
+
+    /// <summary>
+    /// Creates an immutable copy of the instance.
+    /// </summary>
+    public IComponentListItem AsReadOnly() => new ReadOnlyComponentListItem(this);
+
+    #region IWritable
+
+    object IWritable.AsReadOnly() => AsReadOnly();
+
+    #endregion
+
+    /// <summary>
+    /// A snapshot of the type, format and component type key.
+    /// </summary>
+    private sealed class ReadOnlyComponentListItem(IComponentListItem source) : IComponentListItem, IReadOnly
+    {
+        [JsonPropertyOrder(-100)]
+        public PropertyDataType Type { get; } = source.Type;
+        [JsonPropertyOrder(-96)]
+        public string? Format { get; } = source.Format;
+        [JsonPropertyOrder(-99)]
+        public string? ContentType { get; } = source.ContentType;
+
+        #region IReadOnly
+
+        /// <summary>
+        /// Returns a new writable copy of this snapshot.
+        /// </summary>
+        object IReadOnly.AsWritable() => ComponentListItemExtensions.AsWritable(this);
+
+        #endregion
+    }
 }

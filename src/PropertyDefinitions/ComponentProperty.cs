@@ -63,4 +63,53 @@ public sealed partial class ComponentProperty : ContentTypeProperty, IComponentP
                 yield return new($"The localized field cannot be set on properties of type '{PropertyDataType.Component}'. Set individual fields on the component type as localized instead.", new[] { nameof(Localized) });
         }
     }
+
+    /// <summary>
+    /// Creates an immutable copy of the instance.
+    /// </summary>
+    public IComponentProperty AsReadOnly() => new ReadOnlyComponentProperty(this);
+
+    #region IWritable
+
+    object IWritable.AsReadOnly() => AsReadOnly();
+
+    #endregion
+
+    /// <summary>
+    /// A snapshot of the component type key and the common property fields.
+    /// </summary>
+    private sealed class ReadOnlyComponentProperty(IComponentProperty source) : IComponentProperty, IReadOnly
+    {
+        [JsonPropertyOrder(-99)]
+        public string? ContentType { get; } = source.ContentType;
+        [JsonPropertyOrder(-100)]
+        public PropertyDataType Type { get; } = source.Type;
+        [JsonPropertyOrder(-96)]
+        public string? Format { get; } = source.Format;
+        [JsonPropertyOrder(-94)]
+        public string? DisplayName { get; } = source.DisplayName;
+        [JsonPropertyOrder(-92)]
+        public string? Description { get; } = source.Description;
+        [JsonPropertyOrder(-90)]
+        public bool Localized { get; } = source.Localized;
+        [JsonPropertyOrder(-85)]
+        public bool Required { get; } = source.Required;
+        [JsonPropertyOrder(-80)]
+        public string? Group { get; } = source.Group;
+        [JsonPropertyOrder(-75)]
+        public int SortOrder { get; } = source.SortOrder;
+        [JsonPropertyOrder(-70)]
+        public string? Editor { get; } = source.Editor;
+        [JsonPropertyOrder(-69)]
+        public IEditorSettingsDictionary? EditorSettings { get; } = source.EditorSettings;
+
+        #region IReadOnly
+
+        /// <summary>
+        /// Returns a new writable copy of this snapshot.
+        /// </summary>
+        object IReadOnly.AsWritable() => ComponentPropertyExtensions.AsWritable(this);
+
+        #endregion
+    }
 }

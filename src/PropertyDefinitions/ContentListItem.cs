@@ -1,3 +1,4 @@
+using System.Text.Json.Serialization;
 using Dalnonix.Cms.Preview1.Content.Models.DataAnnotations;
 
 namespace Dalnonix.Cms.Preview1.Content.Models.PropertyDefinitions;
@@ -55,4 +56,37 @@ public sealed partial class ContentListItem : ListPropertyItem, IContentListItem
     IReadOnlyList<string> IContentListItem.AllowedTypes => _allowedTypes.AsReadOnly();
 
     IReadOnlyList<string> IContentListItem.RestrictedTypes => _restrictedTypes.AsReadOnly();
+
+    /// <summary>
+    /// Creates an immutable copy of the instance.
+    /// </summary>
+    public IContentListItem AsReadOnly() => new ReadOnlyContentListItem(this);
+
+    #region IWritable
+
+    object IWritable.AsReadOnly() => AsReadOnly();
+
+    #endregion
+
+    /// <summary>
+    /// The type lists are the read-only wrappers the source hands out.
+    /// </summary>
+    private sealed class ReadOnlyContentListItem(IContentListItem source) : IContentListItem, IReadOnly
+    {
+        [JsonPropertyOrder(-100)]
+        public PropertyDataType Type { get; } = source.Type;
+        [JsonPropertyOrder(-96)]
+        public string? Format { get; } = source.Format;
+        public IReadOnlyList<string>? AllowedTypes { get; } = source.AllowedTypes;
+        public IReadOnlyList<string>? RestrictedTypes { get; } = source.RestrictedTypes;
+
+        #region IReadOnly
+
+        /// <summary>
+        /// Returns a new writable copy of this snapshot.
+        /// </summary>
+        object IReadOnly.AsWritable() => ContentListItemExtensions.AsWritable(this);
+
+        #endregion
+    }
 }

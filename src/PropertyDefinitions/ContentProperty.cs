@@ -1,3 +1,4 @@
+using System.Text.Json.Serialization;
 using Dalnonix.Cms.Preview1.Content.Models.DataAnnotations;
 
 namespace Dalnonix.Cms.Preview1.Content.Models.PropertyDefinitions;
@@ -55,4 +56,53 @@ public sealed partial class ContentProperty : ContentTypeProperty, IContentPrope
     IReadOnlyList<string> IContentProperty.AllowedTypes => _allowedTypes.AsReadOnly();
 
     IReadOnlyList<string> IContentProperty.RestrictedTypes => _restrictedTypes.AsReadOnly();
+
+    /// <summary>
+    /// Creates an immutable copy of the instance.
+    /// </summary>
+    public IContentProperty AsReadOnly() => new ReadOnlyContentProperty(this);
+
+    #region IWritable
+
+    object IWritable.AsReadOnly() => AsReadOnly();
+
+    #endregion
+
+    /// <summary>
+    /// The type lists are the read-only wrappers the source hands out.
+    /// </summary>
+    private sealed class ReadOnlyContentProperty(IContentProperty source) : IContentProperty, IReadOnly
+    {
+        public IReadOnlyList<string>? AllowedTypes { get; } = source.AllowedTypes;
+        public IReadOnlyList<string>? RestrictedTypes { get; } = source.RestrictedTypes;
+        [JsonPropertyOrder(-100)]
+        public PropertyDataType Type { get; } = source.Type;
+        [JsonPropertyOrder(-96)]
+        public string? Format { get; } = source.Format;
+        [JsonPropertyOrder(-94)]
+        public string? DisplayName { get; } = source.DisplayName;
+        [JsonPropertyOrder(-92)]
+        public string? Description { get; } = source.Description;
+        [JsonPropertyOrder(-90)]
+        public bool Localized { get; } = source.Localized;
+        [JsonPropertyOrder(-85)]
+        public bool Required { get; } = source.Required;
+        [JsonPropertyOrder(-80)]
+        public string? Group { get; } = source.Group;
+        [JsonPropertyOrder(-75)]
+        public int SortOrder { get; } = source.SortOrder;
+        [JsonPropertyOrder(-70)]
+        public string? Editor { get; } = source.Editor;
+        [JsonPropertyOrder(-69)]
+        public IEditorSettingsDictionary? EditorSettings { get; } = source.EditorSettings;
+
+        #region IReadOnly
+
+        /// <summary>
+        /// Returns a new writable copy of this snapshot.
+        /// </summary>
+        object IReadOnly.AsWritable() => ContentPropertyExtensions.AsWritable(this);
+
+        #endregion
+    }
 }

@@ -1,3 +1,4 @@
+using System.Text.Json.Serialization;
 using Dalnonix.Cms.Preview1.Content.Models.DataAnnotations;
 
 namespace Dalnonix.Cms.Preview1.Content.Models.PropertyDefinitions;
@@ -66,4 +67,37 @@ public sealed partial class ContentReferenceListItem : ListPropertyItem, IConten
     IReadOnlyList<string> IContentReferenceListItem.AllowedTypes => _allowedTypes.AsReadOnly();
 
     IReadOnlyList<string> IContentReferenceListItem.RestrictedTypes => _restrictedTypes.AsReadOnly();
+
+    /// <summary>
+    /// Creates an immutable copy of the instance.
+    /// </summary>
+    public IContentReferenceListItem AsReadOnly() => new ReadOnlyContentReferenceListItem(this);
+
+    #region IWritable
+
+    object IWritable.AsReadOnly() => AsReadOnly();
+
+    #endregion
+
+    /// <summary>
+    /// The type lists are the read-only wrappers the source hands out.
+    /// </summary>
+    private sealed class ReadOnlyContentReferenceListItem(IContentReferenceListItem source) : IContentReferenceListItem, IReadOnly
+    {
+        [JsonPropertyOrder(-100)]
+        public PropertyDataType Type { get; } = source.Type;
+        [JsonPropertyOrder(-96)]
+        public string? Format { get; } = source.Format;
+        public IReadOnlyList<string>? AllowedTypes { get; } = source.AllowedTypes;
+        public IReadOnlyList<string>? RestrictedTypes { get; } = source.RestrictedTypes;
+
+        #region IReadOnly
+
+        /// <summary>
+        /// Returns a new writable copy of this snapshot.
+        /// </summary>
+        object IReadOnly.AsWritable() => ContentReferenceListItemExtensions.AsWritable(this);
+
+        #endregion
+    }
 }

@@ -9,7 +9,7 @@ namespace Dalnonix.Cms.Preview1.Content.Models.PropertyDefinitions;
 /// </summary>
 [GenerateReadOnly(SuppressCopyConstructor = true)]
 public sealed class ContentReferenceProperty
-    : ContentTypeProperty, IContentReferenceProperty
+    : ContentTypeProperty, IContentReferenceProperty, IWritable
 {
     /// <summary>
     /// Backing lists are owned by this instance; setters and the copy constructor always copy into
@@ -110,7 +110,7 @@ public sealed class ContentReferenceProperty
     /// settings are the wrappers the source hands out.
     /// </summary>
     private sealed class ReadOnlyContentReferenceProperty
-        : IContentReferenceProperty
+        : IContentReferenceProperty, IReadOnly
     {
         public ReadOnlyContentReferenceProperty(
             IContentReferenceProperty source)

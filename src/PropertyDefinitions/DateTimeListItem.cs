@@ -7,7 +7,7 @@ namespace Dalnonix.Cms.Preview1.Content.Models.PropertyDefinitions;
 /// The generator attribute here leaves the copy constructor enabled, unlike the float item.
 /// </summary>
 [GenerateReadOnly]
-public sealed class DateTimeListItem : ListPropertyItem, IDateTimeListItem
+public sealed class DateTimeListItem : ListPropertyItem, IDateTimeListItem, IWritable
 {
     public DateTimeListItem()
         : base(PropertyDataType.DateTime)
@@ -56,7 +56,7 @@ public sealed class DateTimeListItem : ListPropertyItem, IDateTimeListItem
     /// Holds only the list-item fields: Type, Format and the two bounds, with no display or editor
     /// settings.
     /// </summary>
-    private sealed class ReadOnlyDateTimeListItem : IDateTimeListItem
+    private sealed class ReadOnlyDateTimeListItem : IDateTimeListItem, IReadOnly
     {
         public ReadOnlyDateTimeListItem(IDateTimeListItem source)
         {

@@ -8,7 +8,7 @@ namespace Dalnonix.Cms.Preview1.Content.Models.PropertyDefinitions;
 /// </summary>
 [GenerateReadOnly]
 public sealed class DateTimeListProperty
-    : ListProperty<DateTimeListItem, IDateTimeListItem>, IDateTimeListProperty
+    : ListProperty<DateTimeListItem, IDateTimeListItem>, IDateTimeListProperty, IWritable
 {
     /// <summary>
     /// Initializes a new instance of the <see cref="DateTimeListProperty"/> class.
@@ -53,7 +53,7 @@ public sealed class DateTimeListProperty
     /// exposes.
     /// </summary>
     private sealed class ReadOnlyDateTimeListProperty
-        : IDateTimeListProperty
+        : IDateTimeListProperty, IReadOnly
     {
         public ReadOnlyDateTimeListProperty(
             IDateTimeListProperty source)

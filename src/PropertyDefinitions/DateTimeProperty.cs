@@ -8,7 +8,7 @@ namespace Dalnonix.Cms.Preview1.Content.Models.PropertyDefinitions;
 /// </summary>
 [GenerateReadOnly]
 public sealed class DateTimeProperty
-    : ContentTypeProperty, IDateTimeProperty
+    : ContentTypeProperty, IDateTimeProperty, IWritable
 {
     /// <summary>
     /// Initializes a new instance of the <see cref="DateTimeProperty"/> class.
@@ -70,7 +70,7 @@ public sealed class DateTimeProperty
     /// not check the bounds.
     /// </summary>
     private sealed class ReadOnlyDateTimeProperty
-        : IDateTimeProperty
+        : IDateTimeProperty, IReadOnly
     {
         public ReadOnlyDateTimeProperty(IDateTimeProperty source)
         {

@@ -8,7 +8,7 @@ namespace Dalnonix.Cms.Preview1.Content.Models.PropertyDefinitions;
 /// Defines an element in a list of floating point numbers.
 /// </summary>
 [GenerateReadOnly(SuppressCopyConstructor = true)]
-public sealed class FloatListItem : ListPropertyItem, IFloatListItem
+public sealed class FloatListItem : ListPropertyItem, IFloatListItem, IWritable
 {
     /// <summary>
     /// Initializes a new instance of the <see cref="FloatListItem"/> class.
@@ -77,7 +77,7 @@ public sealed class FloatListItem : ListPropertyItem, IFloatListItem
     /// <summary>
     /// Keeps the source's read-only enumeration as given, without copying it.
     /// </summary>
-    private sealed class ReadOnlyFloatListItem : IFloatListItem
+    private sealed class ReadOnlyFloatListItem : IFloatListItem, IReadOnly
     {
         public ReadOnlyFloatListItem(IFloatListItem source)
         {

@@ -7,7 +7,7 @@ namespace Dalnonix.Cms.Preview1.Content.Models.PropertyDefinitions;
 /// </summary>
 [GenerateReadOnly]
 public sealed class FloatListProperty
-    : ListProperty<FloatListItem, IFloatListItem>, IFloatListProperty
+    : ListProperty<FloatListItem, IFloatListItem>, IFloatListProperty, IWritable
 {
     /// <summary>
     /// Initializes a new instance of the <see cref="FloatListProperty"/> class.
@@ -51,7 +51,7 @@ public sealed class FloatListProperty
     /// Same shape as the other list-property views, with IFloatListItem as the item type.
     /// </summary>
     private sealed class ReadOnlyFloatListProperty
-        : IFloatListProperty
+        : IFloatListProperty, IReadOnly
     {
         public ReadOnlyFloatListProperty(
             IFloatListProperty source)

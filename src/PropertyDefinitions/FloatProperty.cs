@@ -9,7 +9,7 @@ namespace Dalnonix.Cms.Preview1.Content.Models.PropertyDefinitions;
 /// </summary>
 [GenerateReadOnly(SuppressCopyConstructor = true)]
 public sealed class FloatProperty
-    : ContentTypeProperty, IFloatProperty
+    : ContentTypeProperty, IFloatProperty, IWritable
 {
     /// <summary>
     /// Initializes a new instance of the <see cref="FloatProperty"/> class.
@@ -88,7 +88,7 @@ public sealed class FloatProperty
     /// <summary>
     /// Unlike its date counterpart, this view keeps the GreaterThan check on Maximum.
     /// </summary>
-    private sealed class ReadOnlyFloatProperty : IFloatProperty
+    private sealed class ReadOnlyFloatProperty : IFloatProperty, IReadOnly
     {
         public ReadOnlyFloatProperty(IFloatProperty source)
         {

@@ -7,7 +7,7 @@ namespace Dalnonix.Cms.Preview1.Content.Models.PropertyDefinitions;
 /// of a generic type as defined in <see cref="PropertyDataType"/>.
 /// </summary>
 [GenerateReadOnly]
-public sealed class GenericListItem : ListPropertyItem, IGenericListItem
+public sealed class GenericListItem : ListPropertyItem, IGenericListItem, IWritable
 {
     /// <summary>
     /// Initializes a new <see cref="GenericListItem"/> instance.
@@ -52,7 +52,7 @@ public sealed class GenericListItem : ListPropertyItem, IGenericListItem
     }
 
     private sealed class ReadOnlyGenericListItem
-        : IGenericListItem
+        : IGenericListItem, IReadOnly
     {
         public ReadOnlyGenericListItem(IGenericListItem source)
         {

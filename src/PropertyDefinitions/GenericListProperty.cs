@@ -8,7 +8,7 @@ namespace Dalnonix.Cms.Preview1.Content.Models.PropertyDefinitions;
 /// </summary>
 [GenerateReadOnly]
 public sealed class GenericListProperty
-    : ListProperty<GenericListItem, IGenericListItem>, IGenericListProperty
+    : ListProperty<GenericListItem, IGenericListItem>, IGenericListProperty, IWritable
 {
     /// <summary>
     /// Initializes a new instance of the <see cref="GenericListProperty"/> class.
@@ -69,7 +69,7 @@ public sealed class GenericListProperty
     /// Read-only snapshot; Format and text fields here are nullable unlike the other views.
     /// </summary>
     private sealed class ReadOnlyGenericListProperty
-        : IGenericListProperty
+        : IGenericListProperty, IReadOnly
     {
         public ReadOnlyGenericListProperty(
             IGenericListProperty source)

@@ -1,5 +1,6 @@
 using System.Text.Json.Serialization;
 using Dalnonix.Cms.Preview1.Content.Models.Json;
+using Dalnonix.Cms.Preview1.Content.Models.DataAnnotations;
 
 namespace Dalnonix.Cms.Preview1.Content.Models.PropertyDefinitions;
 

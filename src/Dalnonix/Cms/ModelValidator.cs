@@ -67,7 +67,7 @@ internal sealed class ModelValidator
         var isValid = TryValidateProperties(model, results, serviceProvider);
 
         // Indexers are left out because reading them needs arguments.
-        foreach (var property in model.GetType().GetProperties().Where(prop => prop is { CanRead: true, GetIndexParameters.Length: 0 }))
+        foreach (var property in model.GetType().GetProperties().Where(prop => prop.CanRead && prop.GetIndexParameters().Length == 0))
         {
             if (NonRecursiveTypes.Contains(property.PropertyType) == true)
                 continue;

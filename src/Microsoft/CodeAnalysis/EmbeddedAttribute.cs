@@ -4,6 +4,6 @@ namespace Microsoft.CodeAnalysis
     /// Marker attribute placed in the build output folder and kept internal to this assembly.
     /// </summary>
     [global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-    [global::System.AttributeUsage(global::System.AttributeTargets.Class)]
+    [global::System.AttributeUsage(global::System.AttributeTargets.All)]
     internal sealed class EmbeddedAttribute : global::System.Attribute { public EmbeddedAttribute() { } }
 }
