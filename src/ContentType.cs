@@ -52,8 +52,7 @@ public class ContentType : IContentType, IJsonOnDeserialized, IWritable
         this._mayContainTypes = new HashSet<string>();
         this._mediaFileExtensions = new HashSet<string>();
         this._usage = new HashSet<ContentTypeUsage>();
-        // Permissions always start empty here; the copy constructor also starts empty rather than
-        // copying the source's permissions.
+        // Permissions always start empty here; the copy constructor copies the source's.
         this._permissions = new PermissionCollection(null);
     }
 
@@ -89,13 +88,12 @@ public class ContentType : IContentType, IJsonOnDeserialized, IWritable
                                     },
                                     comparer: StringComparer.OrdinalIgnoreCase
                                 );
-        // These sets use the default comparer, unlike the init setters, so copied type keys and
-        // extensions here compare case-sensitively.
-        this._mayContainTypes = contentType.MayContainTypes.ToHashSet();
-        this._mediaFileExtensions = contentType.MediaFileExtensions.ToHashSet();
+        // Type keys and extensions compare ignoring case, as in the init setters.
+        this._mayContainTypes = contentType.MayContainTypes.ToHashSet(StringComparer.OrdinalIgnoreCase);
+        this._mediaFileExtensions = contentType.MediaFileExtensions.ToHashSet(StringComparer.OrdinalIgnoreCase);
         this._usage = contentType.Usage.ToHashSet();
         this._features = contentType.Features.ToHashSet();
-        this._permissions = new PermissionCollection(null);
+        this._permissions = new PermissionCollection(contentType.Permissions);
     }
 
     /// <inheritdoc />
@@ -243,9 +241,10 @@ public class ContentType : IContentType, IJsonOnDeserialized, IWritable
                 throw new ArgumentNullException(nameof(value));
             }
             // Reversing before DistinctBy keeps the last entry among keys differing only by case;
-            // for example "Title"=A then "title"=B keeps only "title"=B.
+            // for example "Title"=A then "title"=B keeps only "title"=B. Reversing again restores
+            // the order of the entries.
             _properties = new Dictionary<string, PropertyDefinitions.ContentTypeProperty>(
-                value.Reverse().DistinctBy(x => x.Key, StringComparer.OrdinalIgnoreCase),
+                value.Reverse().DistinctBy(x => x.Key, StringComparer.OrdinalIgnoreCase).Reverse(),
                 StringComparer.OrdinalIgnoreCase);
         }
     }

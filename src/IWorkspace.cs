@@ -1,3 +1,4 @@
+using System.Text.Json.Serialization;
 using Dalnonix.Cms.Preview1.Content.Models.Json;
 using Dalnonix.Cms.Preview1.Content.Models.PropertyDefinitions;
 
@@ -6,6 +7,7 @@ namespace Dalnonix.Cms.Preview1.Content.Models
     /// <summary>
     /// Solution workspace.
     /// </summary>
+    [JsonConverter(typeof(ReadOnlyInterfaceConverter<IWorkspace, Workspace>))]
     public interface IWorkspace : IChangeTrackable
     {
         /// <summary>

@@ -6,6 +6,7 @@ namespace Dalnonix.Cms.Preview1.Content.Models
     /// <summary>
     /// A workspace item.
     /// </summary>
+    [JsonConverter(typeof(ReadOnlyInterfaceConverter<IWorkspaceItem, WorkspaceItem>))]
     public interface IWorkspaceItem
     {
         /// <summary>

@@ -151,13 +151,6 @@ internal class EnumerationsSettingsConverter<TValue> : JsonConverter<Enumeration
         EnumerationSettings<TValue> value,
         JsonSerializerOptions options)
     {
-        // An empty list writes nothing at all, so the caller's property name must be handled by an
-        // ignore condition or the output is malformed.
-        if (value.Values.Count == 0)
-        {
-            return;
-        }
-
         writer.WriteStartObject();
         writer.WriteStartArray("values");
         switch (value)

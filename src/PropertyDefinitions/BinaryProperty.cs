@@ -30,9 +30,9 @@ public sealed class BinaryProperty : ContentTypeProperty, IBinaryProperty, IWrit
     public ImageDescriptor? ImageDescriptor { get; set; }
 
     /// <summary>
-    /// The interface exposes the writable descriptor through its read-only contract.
+    /// The interface exposes a read-only copy of the descriptor, so edits do not show through it.
     /// </summary>
-    IImageDescriptor? IBinaryProperty.ImageDescriptor => ImageDescriptor;
+    IImageDescriptor? IBinaryProperty.ImageDescriptor => ImageDescriptor?.AsReadOnly();
 
     public IBinaryProperty AsReadOnly() => new ReadOnlyBinaryProperty(this);
 
