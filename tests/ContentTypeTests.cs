@@ -1,0 +1,75 @@
+using Dalnonix.Cms.Preview1.Content.Models.PropertyDefinitions;
+
+namespace Dalnonix.Cms.Preview1.Content.Models.Tests;
+
+public class ContentTypeTests
+{
+    internal static ContentType AllKinds()
+    {
+        var type = new ContentType("article", ContentBaseType.Page)
+        {
+            DisplayName = "Article",
+            MayContainTypes = { "news" },
+            Usage = { ContentTypeUsage.Property },
+            Features = { ContentTypeFeature.Localization },
+            Properties =
+            {
+                ["title"] = new StringProperty { MinimumLength = 1, MaximumLength = 80, Pattern = "^[A-Z]", Enumeration = new EnumerationSettings<string> { Values = { ["a"] = "A" } } },
+                ["link"] = new UrlProperty { Format = "link" },
+                ["featured"] = new BooleanProperty { Required = true },
+                ["rating"] = new IntegerProperty { Minimum = 1, Maximum = 5 },
+                ["price"] = new FloatProperty { Minimum = 0.5, Maximum = 9.5 },
+                ["when"] = new DateTimeProperty { Minimum = new DateTimeOffset(2020, 1, 1, 0, 0, 0, TimeSpan.Zero) },
+                ["related"] = new ContentReferenceProperty { AllowedTypes = { "article" } },
+                ["block"] = new ContentProperty { RestrictedTypes = { "page" } },
+                ["image"] = new BinaryProperty { ImageDescriptor = new ImageDescriptor(64, 32) },
+                ["cta"] = new ComponentProperty("link") { Editor = "cta" },
+                ["tags"] = new StringListProperty { MinimumItems = 1, MaximumItems = 3, Items = { MaximumLength = 10 } },
+                ["links"] = new UrlListProperty(),
+                ["flags"] = new BooleanListProperty(),
+                ["scores"] = new IntegerListProperty { Items = { Minimum = 0 } },
+                ["weights"] = new FloatListProperty(),
+                ["dates"] = new DateTimeListProperty(),
+                ["refs"] = new ContentReferenceListProperty { Items = { AllowedTypes = { "news" } } },
+                ["blocks"] = new ContentListProperty(),
+                ["files"] = new BinaryListProperty(),
+                ["ctas"] = new ComponentListProperty("link"),
+            },
+        };
+        type.Properties["cta"].EditorSettings.Set("size", "large");
+        return type;
+    }
+
+    private static readonly Dictionary<string, Type> Classes = new()
+    {
+        ["title"] = typeof(StringProperty), ["link"] = typeof(UrlProperty), ["featured"] = typeof(BooleanProperty),
+        ["rating"] = typeof(IntegerProperty), ["price"] = typeof(FloatProperty), ["when"] = typeof(DateTimeProperty),
+        ["related"] = typeof(ContentReferenceProperty), ["block"] = typeof(ContentProperty), ["image"] = typeof(BinaryProperty),
+        ["cta"] = typeof(ComponentProperty), ["tags"] = typeof(StringListProperty), ["links"] = typeof(UrlListProperty),
+        ["flags"] = typeof(BooleanListProperty), ["scores"] = typeof(IntegerListProperty), ["weights"] = typeof(FloatListProperty),
+        ["dates"] = typeof(DateTimeListProperty), ["refs"] = typeof(ContentReferenceListProperty), ["blocks"] = typeof(ContentListProperty),
+        ["files"] = typeof(BinaryListProperty), ["ctas"] = typeof(ComponentListProperty),
+    };
+
+    [Fact]
+    public void ContentTypeOfEveryKindRoundTripsThroughJson()
+    {
+        var json = Json.Write(AllKinds());
+
+        var writable = Json.Read<ContentType>(json);
+        var readOnly = Json.Read<IContentType>(json);
+
+        Assert.Equal(Classes.Keys, writable.Properties.Keys);
+        Assert.All(writable.Properties, p => Assert.IsType(Classes[p.Key], p.Value));
+        Assert.All(readOnly.Properties, p => Assert.IsAssignableFrom(Classes[p.Key].GetInterfaces().First(i => i.Name == "I" + Classes[p.Key].Name), p.Value));
+        Assert.Equal(json, Json.Write(writable));
+        Assert.Equal(json, Json.Write(Json.Read<ContentType>(Json.Write(readOnly))));
+        Assert.Equal(80, ((IStringProperty)readOnly.Properties["title"]).MaximumLength);
+        Assert.Equal("A", ((IStringProperty)readOnly.Properties["title"]).Enumeration!.Values["a"]);
+        Assert.Equal(10, ((IStringListProperty)readOnly.Properties["tags"]).Items.MaximumLength);
+        Assert.Equal("link", ((IComponentListProperty)readOnly.Properties["ctas"]).Items.ContentType);
+        Assert.Equal(["news"], ((IContentReferenceListProperty)readOnly.Properties["refs"]).Items.AllowedTypes!);
+        Assert.Equal(64, ((IBinaryProperty)readOnly.Properties["image"]).ImageDescriptor!.Width);
+        Assert.Equal("large", readOnly.Properties["cta"].EditorSettings!.Get<string>("size"));
+    }
+}
