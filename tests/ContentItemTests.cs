@@ -97,4 +97,25 @@ public class ContentItemTests
 
         Assert.Equal(path, error.Path);
     }
+
+    [Fact]
+    public void PropertyValuesAreCheckedAgainstTheSchema()
+    {
+        var properties = new ContentItem(Article).Properties;
+        properties["title"] = "kept";
+        var untyped = new ContentPropertyDictionary { ["any"] = new[] { 1, 2 }, ["uri"] = new Uri("http://x") };
+
+        Assert.Throws<ArgumentException>(() => properties["title"] = 5);
+        Assert.Throws<ArgumentException>(() => properties["tags"] = 5);
+        Assert.Throws<ArgumentException>(() => properties["tags"] = new List<string?> { "a", null });
+        Assert.Throws<ArgumentException>(() => properties["ctas"] = new List<object> { "not data" });
+        Assert.Throws<ArgumentException>(() => properties.Add("cta", new ContentComponent()));
+        Assert.Throws<ArgumentException>(() => untyped["other"] = new object());
+        properties["title"] = null!;
+        properties["TAGS"] = new[] { "x" };
+        properties["body"] = new List<ContentComponent> { new() };
+        Assert.Equal(new[] { "x" }, properties["tags"]);
+        Assert.Null(properties["Title"]);
+        Assert.Equal(2, untyped.Count);
+    }
 }

@@ -72,4 +72,55 @@ public class ContentTypeTests
         Assert.Equal(64, ((IBinaryProperty)readOnly.Properties["image"]).ImageDescriptor!.Width);
         Assert.Equal("large", readOnly.Properties["cta"].EditorSettings!.Get<string>("size"));
     }
+
+    [Fact]
+    public void PropertiesKeepTheirOrderAndTheLastOfKeysDifferingByCase()
+    {
+        var type = new ContentType("article")
+        {
+            Properties = new Dictionary<string, ContentTypeProperty>
+            {
+                ["a"] = new StringProperty(), ["Title"] = new StringProperty(), ["b"] = new UrlProperty(), ["title"] = new BooleanProperty(),
+            },
+        };
+
+        Assert.Equal(["a", "b", "title"], type.Properties.Keys);
+        Assert.IsType<BooleanProperty>(type.Properties["TITLE"]);
+        Assert.Equal(["a", "b", "title"], Json.Read<ContentType>(Json.Write(type)).Properties.Keys);
+    }
+
+    [Fact]
+    public void PropertyFactoryChoosesTheClassByTypeAndItemType()
+    {
+        var json = """
+            {"a":{"type":"DATETIME"},"b":{"type":"custom","contentType":"x"},"c":{"type":"array","items":{"type":"Url"}},
+             "d":{"type":"array","items":{"type":"custom","contentType":"y"}},"e":{"type":"component","contentType":"teaser"},
+             "f":{"type":"array","items":{"type":"component","contentType":"teaser"}},"g":null}
+            """;
+
+        var properties = Json.Read<Dictionary<string, ContentTypeProperty?>>(json);
+        var readOnly = Json.Read<IContentTypeProperty>("""{"type":"float","minimum":1.5}""");
+
+        Assert.IsType<DateTimeProperty>(properties["a"]);
+        Assert.Equal("x", Assert.IsType<GenericProperty>(properties["b"]).ContentType);
+        Assert.IsType<UrlListProperty>(properties["c"]);
+        Assert.Equal("y", Assert.IsType<GenericListProperty>(properties["d"]).Items.ContentType);
+        Assert.Equal("teaser", Assert.IsType<ComponentProperty>(properties["e"]).ContentType);
+        Assert.Equal("teaser", Assert.IsType<ComponentListProperty>(properties["f"]).Items.ContentType);
+        Assert.Null(properties["g"]);
+        Assert.Equal(1.5, Assert.IsAssignableFrom<IFloatProperty>(readOnly).Minimum);
+        Assert.IsNotType<FloatProperty>(readOnly);
+    }
+
+    [Fact]
+    public void EmptyEnumerationWritesAnEmptyList()
+    {
+        var property = new StringProperty { Enumeration = new EnumerationSettings<string>() };
+
+        var json = Json.Write(property);
+
+        Assert.EndsWith("\"enum\":{\"values\":[]}}", json);
+        Assert.Empty(Json.Read<StringProperty>(json).Enumeration!.Values);
+        Assert.Empty(Json.Read<IStringProperty>(json).Enumeration!.Values);
+    }
 }
