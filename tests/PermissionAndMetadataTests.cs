@@ -53,11 +53,11 @@ public class PermissionAndMetadataTests
         var workspace = new Workspace("ws") { DisplayName = "Work", CreatedBy = "ann" };
         var workspaceItem = new WorkspaceItem(new ContentReference(Key, "sv"), "news");
 
-        AssertRoundTrip<Manifest, IManifest>(manifest, m => m.PropertyGroups.Single().DisplayName, "SEO");
+        AssertRoundTrip<Manifest, IManifest>(manifest, m => m.PropertyGroups!.Single().DisplayName, "SEO");
         AssertRoundTrip<PropertyGroup, IPropertyGroup>(manifest.PropertyGroups[0], g => g.SortOrder, 2);
         AssertRoundTrip<ContentMetadata, IContentMetadata>(metadata, m => m.Locales["SV"].Status, LocaleStatus.Published);
         AssertRoundTrip<ContentMetadata, IContentMetadata>(metadata, m => m.Permissions.HasPermission(Ann, ContentPermission.Read), true);
-        AssertRoundTrip<Workspace, IWorkspace>(workspace, w => w.CreatedBy, "ann");
+        AssertRoundTrip<Workspace, IWorkspace>(workspace, w => w.CreatedBy!, "ann");
         AssertRoundTrip<WorkspaceItem, IWorkspaceItem>(workspaceItem, w => w.Reference, new ContentReference(Key, "sv"));
         Assert.Contains($$"""{"reference":{"key":"{{Key}}","locale":"sv","version":""},"category":"news"}""", Json.Write(workspaceItem));
     }
