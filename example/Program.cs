@@ -41,7 +41,7 @@ Console.WriteLine($"Content item JSON:\n{itemJson}");
 var itemBack = serializer.Deserialize<ContentItem>(itemJson);
 Console.WriteLine($"Read back: title = {itemBack.Properties["title"]}, rating = {itemBack.Properties["rating"]}, tags = {string.Join("/", (IEnumerable<string>)itemBack.Properties["tags"])}");
 
-// An item with a mistake: the title is longer than the type allows.
+// An item with a mistake: the display name is longer than the 255 characters an item allows.
 var bad = new ContentItem(article) { DisplayName = new string('x', 300) };
 var results = new List<ValidationResult>();
 Validator.TryValidateObject(bad, new ValidationContext(bad), results, validateAllProperties: true);
