@@ -22,6 +22,7 @@ public class ValidationTests
         var manifest = new Manifest { ContentTypes = { type } };
 
         var single = Assert.Throws<InvalidModelException>(() => ModelValidator.Validate(type));
+        ((StringProperty)type.Properties["title"]).MaximumLength = -1;
         type.Properties["body"] = new StringListProperty { MinimumItems = -1, Items = { Pattern = "(" } };
         var many = Assert.Throws<InvalidModelException>(() => ModelValidator.Validate(manifest, memberPrefix: "manifest."));
 
@@ -32,18 +33,9 @@ public class ValidationTests
         Assert.Equal(
             ["manifest.ContentTypes[0].Properties[title].MaximumLength", "manifest.ContentTypes[0].Properties[body].MinimumItems", "manifest.ContentTypes[0].Properties[body].Items.Pattern"],
             many.Errors.Keys);
+        Assert.Equal(2, many.Errors["manifest.ContentTypes[0].Properties[title].MaximumLength"].Count);
         Assert.True(ModelValidator.TryValidate(new ContentType("ok"), out var none));
         Assert.Empty(none);
-    }
-
-    [Fact]
-    public void ModelErrorDictionaryKeepsEveryMessageOfAKey()
-    {
-        var errors = new ModelErrorDictionary();
-        errors.Append("a", "one");
-        errors.Append("a", "two");
-
-        Assert.Equal(["one", "two"], errors["a"]);
     }
 
     [Fact]
