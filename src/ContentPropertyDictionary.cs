@@ -233,7 +233,7 @@ public class ContentPropertyDictionary : IDictionary<string, object>
         var type = writableList.GetType().GetGenericArguments()[0];
         if (type == typeof(ContentData))
         {
-            return new ReadOnlyCollection<IContentData>((writableList as List<ContentData>)!.Select(c => c.AsReadOnly()).ToList());
+            return new ReadOnlyCollection<IContentData>((writableList as IEnumerable<ContentData>)!.Select(c => c.AsReadOnly()).ToList());
         }
 
         return Activator.CreateInstance(typeof(ReadOnlyCollection<>).MakeGenericType(type), writableList);

@@ -43,10 +43,9 @@ public interface IPermissionCollection : IReadOnlyDictionary<PermissionIdentity,
             if (permissions.Length == 1)
                 return existing.Contains(permissions[0]);
 
-            // Intersect removes duplicates, so a duplicated request such as (Read, Read) counts 1
-            // against a length of 2 and returns false. An empty array returns true when the
-            // identity exists.
-            return existing.Intersect(permissions).Count() == permissions.Length;
+            // Intersect removes duplicates, so it is compared with the distinct requested
+            // permissions. An empty array returns true when the identity exists.
+            return existing.Intersect(permissions).Count() == permissions.Distinct().Count();
         }
 
         return false;

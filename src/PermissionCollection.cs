@@ -77,9 +77,9 @@ public class PermissionCollection : IDictionary<PermissionIdentity, IEnumerable<
             if (permissions.Length == 1)
                 return existing.Contains(permissions[0]);
 
-            // Same rules as the interface version: duplicates in the request can make this false,
-            // and an empty request gives true for a known identity.
-            return existing.Intersect(permissions).Count() == permissions.Length;
+            // Same rules as the interface version: duplicates in the request count once, and an
+            // empty request gives true for a known identity.
+            return existing.Intersect(permissions).Count() == permissions.Distinct().Count();
         }
 
         return false;

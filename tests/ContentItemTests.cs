@@ -75,8 +75,10 @@ public class ContentItemTests
         var json = $$"""{"contentTypes":[{{Json.Write(Article)}},{{Json.Write(Teaser)}}],"item":{{Json.Write(NewArticle(), Json.Options(Article, Teaser))}}}""";
 
         var item = Json.Read<ContentItem>(json, Json.Options());
+        var items = Json.Read<List<ContentItem>>($"[{json},{json.Replace("\"More\"", "\"Less\"")}]", Json.Options());
 
         Assert.Equal("More", ((IContentData)item.Properties["cta"]).Properties["title"]);
+        Assert.Equal(["More", "Less"], items.Select(i => ((IContentData)i.Properties["cta"]).Properties["title"]));
     }
 
     [Theory]
@@ -89,6 +91,8 @@ public class ContentItemTests
     [InlineData("""{"body":[{"content":{"title":"x"}}]}""", "properties.body[0]")]
     [InlineData("""{"body":[{"contentType":"missing"}]}""", "properties.body[0].contentType")]
     [InlineData("""{"body":["x"]}""", "properties.body[0]")]
+    [InlineData("""{"cta":5,"title":"x"}""", "properties.cta")]
+    [InlineData("""{"body":[{"contentType":"teaser","content":5},{}]}""", "properties.body[0].content")]
     public void BadPropertyValuesFailWithTheirPath(string properties, string path)
     {
         var json = $$"""{"key":"{{Key}}","contentType":"article","properties":{{properties}}}""";
@@ -96,6 +100,17 @@ public class ContentItemTests
         var error = Assert.ThrowsAny<JsonException>(() => Json.Read<ContentItem>(json, Json.Options(Article, Teaser)));
 
         Assert.Equal(path, error.Path);
+    }
+
+    [Fact]
+    public void NullComponentListItemsAreDropped()
+    {
+        var json = $$$"""{"key":"{{{Key}}}","contentType":"article","properties":{"ctas":[null,{"count":2}],"title":"x"}}""";
+
+        var item = Json.Read<ContentItem>(json, Json.Options(Article, Teaser));
+
+        Assert.Equal(2, Assert.Single((IEnumerable<IContentData>)item.Properties["ctas"]).Properties["count"]);
+        Assert.Equal("x", item.Properties["title"]);
     }
 
     [Fact]

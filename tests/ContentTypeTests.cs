@@ -1,3 +1,5 @@
+using System.Text.Json;
+using System.Text.Json.Serialization;
 using Dalnonix.Cms.Preview1.Content.Models.PropertyDefinitions;
 
 namespace Dalnonix.Cms.Preview1.Content.Models.Tests;
@@ -122,5 +124,26 @@ public class ContentTypeTests
         Assert.EndsWith("\"enum\":{\"values\":[]}}", json);
         Assert.Empty(Json.Read<StringProperty>(json).Enumeration!.Values);
         Assert.Empty(Json.Read<IStringProperty>(json).Enumeration!.Values);
+    }
+
+    [Fact]
+    public void EnumerationIsReadPastItsOtherMembers()
+    {
+        var otherFirst = Json.Read<StringProperty>("""{"type":"string","enum":{"x":{"y":1},"values":[]},"maxLength":3}""");
+        var otherLast = Json.Read<StringProperty>("""{"type":"string","enum":{"values":[{"value":"a","displayName":"A"}],"x":[1]},"maxLength":3}""");
+
+        Assert.Equal((null, 3), (otherFirst.Enumeration, otherFirst.MaximumLength));
+        Assert.Equal(("A", 3), (otherLast.Enumeration!.Values["a"], otherLast.MaximumLength));
+    }
+
+    [Fact]
+    public void EmptySourceIsWrittenAsNullWhenDefaultsAreIgnored()
+    {
+        var options = new JsonSerializerOptions(Json.Options()) { DefaultIgnoreCondition = JsonIgnoreCondition.WhenWritingDefault };
+
+        var json = Json.Write(new ContentType("news"), options);
+
+        Assert.Contains("\"source\":null,\"features\"", json);
+        Assert.Equal("", Json.Read<ContentType>(json, options).Source);
     }
 }

@@ -17,11 +17,13 @@ public class PagingTests
 
         var writable = Json.Read<IPagedEnumerable<ContentItem>>(json, options);
         var readOnly = Json.Read<IPagedEnumerable<IContentItem>>(withTypes, Json.Options());
+        var embedded = Json.Read<Dictionary<string, IPagedEnumerable<ContentItem>>>($$"""{"a":{{json}},"b":{"extra":{"x":2},{{json[1..]}}}""", options);
 
         Assert.StartsWith("""{"items":[{"key":""", json);
         Assert.EndsWith(""","pageIndex":1,"pageSize":10,"totalItemCount":11}""", json);
         Assert.Equal((1, 10, 11), (writable.PageIndex, writable.PageSize, writable.TotalItemCount));
         Assert.Equal((1, 10, 11), (readOnly.PageIndex, readOnly.PageSize, readOnly.TotalItemCount));
+        Assert.Equal([(1, 11), (1, 11)], embedded.Values.Select(p => (p.Count(), p.TotalItemCount)));
         Assert.Equal("Hello world", Assert.Single(readOnly).Properties["title"]);
         Assert.IsNotType<ContentItem>(Assert.Single(readOnly));
         Assert.Equal(json, Json.Write(writable, options));

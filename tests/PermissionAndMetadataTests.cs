@@ -41,7 +41,9 @@ public class PermissionAndMetadataTests
         Assert.Equal(json, Json.Write(writable));
         Assert.Equal(json, Json.Write(readOnly));
         Assert.True(readOnly.HasPermission(Editors, ContentTypePermission.CreateContent));
-        Assert.Equal("{}", Json.Write(new PermissionCollection("parent")));
+        Assert.Equal("{}", Json.Write(new PermissionCollection()));
+        var inheritedOnly = Json.Read<IPermissionCollection>(Json.Write(new PermissionCollection("parent")));
+        Assert.Equal((true, "parent"), (inheritedOnly.Inherited, inheritedOnly.InheritedFrom));
     }
 
     [Fact]

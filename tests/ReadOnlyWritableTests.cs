@@ -13,6 +13,7 @@ public class ReadOnlyWritableTests
         var models = new TheoryData<object>
         {
             type, ContentItemTests.NewArticle(), new ContentData(ContentItemTests.Teaser) { Properties = { ["title"] = "x" } },
+            new ContentData(ContentItemTests.Article) { Properties = { ["ctas"] = new List<ContentData> { new(ContentItemTests.Teaser) }.AsReadOnly() } },
             new ContentComponent { ContentType = "teaser", Name = "n", Segments = { "s" } },
             new Manifest { ContentTypes = { type }, PropertyGroups = { new PropertyGroup("seo") { DisplayName = "SEO" } } },
             metadata, new Workspace("ws") { DisplayName = "Work" },

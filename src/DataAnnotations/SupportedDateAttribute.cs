@@ -10,10 +10,9 @@ namespace Dalnonix.Cms.Preview1.Content.Models.DataAnnotations
     internal sealed class SupportedDateAttribute : ValidationAttribute
     {
         /// <summary>
-        /// The range starts at midday on 1 January 1753 UTC rather than at midnight, so earlier
-        /// times on that day are rejected.
+        /// The range starts at midnight on 1 January 1753 UTC.
         /// </summary>
-        private static readonly DateTimeOffset SqlMinValue = new(1753, 1, 1, 12, 0, 0, TimeSpan.Zero);
+        private static readonly DateTimeOffset SqlMinValue = new(1753, 1, 1, 0, 0, 0, TimeSpan.Zero);
         /// <summary>
         /// Ticks after 23:59:59 on the last day are outside the range because the bound has no
         /// fractional seconds.

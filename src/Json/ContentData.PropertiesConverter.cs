@@ -36,6 +36,14 @@ internal class ContentDataPropertiesConverter
     private static ContentPropertyDictionary InternalRead(ref Utf8JsonReader reader,
         PropertyDeserializationContext context)
     {
+        // Any token other than an object is an error naming the path, so the tokens that follow
+        // it are never read as this object's members.
+        if (reader.TokenType != JsonTokenType.StartObject)
+        {
+            throw new JsonException("Could not read value as content data. Expected object.",
+                context.ParentProperty, null, null);
+        }
+
         // Null and unknown properties are still stored under their names, so a key present in JSON
         // always appears in the result.
         var properties = new ContentPropertyDictionary(context.ContentType.Properties);
@@ -170,9 +178,10 @@ internal class ContentDataPropertiesConverter
     private static ContentData? ReadComponent(ref Utf8JsonReader reader, string contentType,
         PropertyDeserializationContext context)
     {
-        // An unresolvable component type skips the value and yields null instead of failing.
+        // An unresolvable component type, or a null value, skips the value and yields null instead
+        // of failing.
         var contentData = context.ContentTypeResolver(contentType);
-        if (contentData is null)
+        if (contentData is null || reader.TokenType == JsonTokenType.Null)
         {
             reader.Skip();
             return null;
@@ -187,8 +196,8 @@ internal class ContentDataPropertiesConverter
     private static ContentComponent? ReadContentComponent(ref Utf8JsonReader reader,
         PropertyDeserializationContext context)
     {
-        // Unlike components, content components must be objects; any other token is an error
-        // naming the path.
+        // Content components must be objects, where a component list item may also be null; any
+        // other token is an error naming the path.
         if (reader.TokenType != JsonTokenType.StartObject)
         {
             throw new JsonException("Could not read value as Content component. Expected object.",

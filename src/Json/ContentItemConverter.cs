@@ -81,7 +81,8 @@ namespace Dalnonix.Cms.Preview1.Content.Models.Json
 			ContentItem? contentItem = null;
 			List<ContentType>? contentTypeList = null;
 			string? currentProperty = null;
-			while (reader.Read())
+			// Stops at the envelope's end object; nested values are consumed by the cases below.
+			while (reader.Read() && reader.TokenType != JsonTokenType.EndObject)
 			{
 				switch (reader.TokenType)
 				{

@@ -96,11 +96,15 @@ internal class EnumerationsSettingsConverter<TValue> : JsonConverter<Enumeration
 
         if (!"values".Equals(propertyName, StringComparison.OrdinalIgnoreCase))
         {
-            reader.Skip();
+            SkipToEndObject(ref reader);
             return null;
         }
 
         var values = JsonSerializer.Deserialize<List<JsonElement>>(ref reader, options);
+        // Moves past any properties after the array onto the EndObject, so the reader ends on the
+        // token the serializer expects.
+        reader.Read();
+        SkipToEndObject(ref reader);
 
         if (values == null)
         {
@@ -138,11 +142,20 @@ internal class EnumerationsSettingsConverter<TValue> : JsonConverter<Enumeration
             // string. A duplicate value throws if Values is a dictionary.
             valuesObj.Values.Add((TValue)value, displayName ?? string.Empty);
         }
-        // Consumes the EndObject after the array so the reader ends on the token the serializer
-        // expects.
-        reader.Read();
 
         return valuesObj;
+    }
+
+    /// <summary>
+    /// From a property name, skips each remaining property with its value up to the object's EndObject.
+    /// </summary>
+    private static void SkipToEndObject(ref Utf8JsonReader reader)
+    {
+        while (reader.TokenType == JsonTokenType.PropertyName)
+        {
+            reader.Skip();
+            reader.Read();
+        }
     }
 
     /// <inheritdoc />

@@ -21,8 +21,9 @@ internal class NullToEmptyStringConverter : JsonConverter<string>
     /// <inheritdoc/>
     public override void Write(Utf8JsonWriter writer, string? value, JsonSerializerOptions options)
     {
-        // A null string is written as "" only when nothing is ignored; otherwise nothing is
-        // written and the property must be dropped by the caller.
+        // The property name is already written when a converter is called, so a value is always
+        // written: Read turns a JSON null back into "". A null string is written as "" only when
+        // nothing is ignored, and as null otherwise.
         if (value == null )
         {
             if (options.DefaultIgnoreCondition == JsonIgnoreCondition.Never)
@@ -32,17 +33,17 @@ internal class NullToEmptyStringConverter : JsonConverter<string>
             }
             else
             {
-                // It is assumed that the caller handles null values
+                writer.WriteNullValue();
             }
         }
         else if (value.Length == 0)
         {
-            // An empty string is dropped under Always or WhenWritingDefault and written as ""
+            // An empty string is written as null under Always or WhenWritingDefault and as ""
             // otherwise.
             if (options.DefaultIgnoreCondition == JsonIgnoreCondition.Always
                 || options.DefaultIgnoreCondition == JsonIgnoreCondition.WhenWritingDefault)
             {
-                // Do not write empty properties
+                writer.WriteNullValue();
             }
             else
             {

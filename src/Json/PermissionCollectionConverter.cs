@@ -109,9 +109,9 @@ internal class PermissionCollectionConverter : JsonConverter<PermissionCollectio
     {
         writer.WriteStartObject();
 
-        // An empty collection is written as {} and drops the inherited flags even when Inherited
-        // is set.
-        if (value.Count == 0)
+        // An empty collection is written as {} unless Inherited is set, which keeps the inherited
+        // flags.
+        if (value.Count == 0 && !value.Inherited)
         {
             writer.WriteEndObject();
             return;

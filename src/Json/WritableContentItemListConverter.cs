@@ -40,7 +40,10 @@ namespace Dalnonix.Cms.Preview1.Content.Models.Json
 			int totalCount = -1;
 			List<ContentType>? contentTypeList = null;
 			string? currentProperty = null;
-			while (reader.Read())
+			// Stops at the end object at the list object's own depth; the end objects of nested
+			// objects, which this loop walks through, are deeper.
+			var depth = reader.CurrentDepth;
+			while (reader.Read() && (reader.TokenType != JsonTokenType.EndObject || reader.CurrentDepth > depth))
 			{
 				switch (reader.TokenType)
 				{
