@@ -5,6 +5,14 @@ using System.Text.Json.Serialization;
 namespace Dalnonix.Cms.Preview1.Content.Models.PropertyDefinitions;
 
 /// <summary>
+/// Holds enumeration values keyed by string.
+/// </summary>
+public interface IEnumerationSettings
+{
+    public IReadOnlyDictionary<string, string>? StringValues { get; }
+}
+
+/// <summary>
 /// Contains value picker edit settings.
 /// </summary>
 /// <typeparam name="TValue">The type of the enumeration values.</typeparam>
