@@ -1,4 +1,3 @@
-using system = global::System;
 using System.ComponentModel.DataAnnotations;
 using System.Globalization;
 using System.Linq;

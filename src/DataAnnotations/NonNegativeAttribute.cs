@@ -1,4 +1,3 @@
-using system = global::System;
 using System.ComponentModel.DataAnnotations;
 
 namespace Dalnonix.Cms.Preview1.Content.Models.DataAnnotations

@@ -1,4 +1,3 @@
-using system = global::System;
 using System.ComponentModel.DataAnnotations;
 using Dalnonix.Cms.Preview1.Content.Models.PropertyDefinitions;
 
