@@ -73,7 +73,7 @@ namespace Dalnonix.Cms.Preview1.Content.Models
         {
             var str = reader.GetString();
             // JSON null reads as default. A non-string token makes GetString throw.
-            return str == null ? default : (ContentBaseType)str!;
+            return str == null ? default : (ContentBaseType)str;
         }
 
         public override void Write(

@@ -107,7 +107,7 @@ public class ContentComponent : IContentComponent, IWritable
                 _contentType = string.Empty;
                 return;
             }
-            else if (_content?.ContentTypeKey is { } key)
+            else if (_content.ContentTypeKey is { } key)
             {
                 _contentType = key;
             }

@@ -81,7 +81,7 @@ public sealed record ContentReference
         ignoreVersion && ignoreLocale
             ? ContentReferenceComparer.KeyOnly.Equals(this, other)
             : ignoreVersion
-                ? ContentReferenceComparer.IgnoreVersion.Equals(this, other)!
+                ? ContentReferenceComparer.IgnoreVersion.Equals(this, other)
                 : ignoreLocale
                     ? ContentReferenceComparer.IgnoreLocale.Equals(this, other)
                     : ContentReferenceComparer.Default.Equals(this, other);
@@ -149,14 +149,14 @@ public sealed record ContentReference
                     // are ignored.
                     NameValueCollection qsCollection = HttpUtility.ParseQueryString(url.Query);
                     result = new ContentReference(
-                        key!,
+                        key,
                         qsCollection[LocaleQueryParameter] ?? "",
                         qsCollection[VersionQueryParameter] ?? "");
                     return true;
                 }
                 else
                 {
-                    result = new ContentReference(key!, "", "");
+                    result = new ContentReference(key, "", "");
                     return true;
                 }
             }

@@ -24,12 +24,7 @@ internal sealed class ContentBaseTypeValidationAttribute : ValidationAttribute
                 : new ValidationResult(ErrorMessage ?? $"The field {validationContext.DisplayName} is required.", validationContext.MemberNames());
         }
 
-        ContentBaseType baseType;
-        if (value is ContentBaseType contentBaseType)
-        {
-            baseType = contentBaseType;
-        }
-        else
+        if (value is not ContentBaseType baseType)
         {
             // Using the attribute on a property of any other type throws instead of producing a
             // validation result.

@@ -22,7 +22,6 @@ internal class DelayPublishStatusCheckAttribute : ValidationAttribute
                 // one.
                 case DateTimeOffset:
                     {
-                        _ = (DateTimeOffset)value;
                         if (item.Status != VersionStatus.Scheduled)
                         {
                             return new ValidationResult($"The delay publish timestamp must only be assigned when status is set to '{VersionStatus.Scheduled}'.",

@@ -26,7 +26,6 @@ namespace Dalnonix.Cms.Preview1.Content.Models.DataAnnotations
                 return ValidationResult.Success;
             }
 
-            var index = 0;
             foreach (var key in dictionary.Keys)
             {
                 if (string.IsNullOrWhiteSpace(key))
@@ -42,8 +41,6 @@ namespace Dalnonix.Cms.Preview1.Content.Models.DataAnnotations
                         $"The property key '{key}' exceeds the maximum length of {KeyMaxLength} characters.",
                         validationContext.MemberNames());
                 }
-
-                index++;
             }
 
             return ValidationResult.Success;

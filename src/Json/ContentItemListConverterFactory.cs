@@ -24,7 +24,7 @@ namespace Dalnonix.Cms.Preview1.Content.Models.Json
 
 		public override JsonConverter CreateConverter(Type typeToConvert, JsonSerializerOptions options)
 		{
-			var pagedEnumerableConverter = new Dalnonix.Cms.Preview1.Json.PagedEnumerableConverterFactory();
+			var pagedEnumerableConverter = new PagedEnumerableConverterFactory();
 			// Assumes a generic type whose first argument is the item type.
 			if (typeToConvert.GetGenericArguments()[0] == typeof(IContentItem))
 				return new ContentItemListConverter(

@@ -15,7 +15,7 @@ namespace Dalnonix.Cms.Preview1.Content.Models.Json
 
 		public override IEditorSettingsDictionary? Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)
 		{
-			return (_converter.Read(ref reader, typeof(EditorSettingsDictionary), options))?.AsReadOnly();
+			return _converter.Read(ref reader, typeof(EditorSettingsDictionary), options)?.AsReadOnly();
 		}
 
 		public override void Write(Utf8JsonWriter writer, IEditorSettingsDictionary value, JsonSerializerOptions options)

@@ -101,7 +101,7 @@ public readonly struct PropertyDataType : IEquatable<PropertyDataType>
     /// Provides a list of all the property data types supported by <see cref="PropertyDataType" />.
     /// </summary>
     /// <returns>An instance of a type implementing <see cref="IEnumerable{T}" /> of all the property data types.</returns>
-    public static IEnumerable<PropertyDataType> GetValues() => (IEnumerable<PropertyDataType>)Values;
+    public static IEnumerable<PropertyDataType> GetValues() => Values;
 
     /// <summary>
     /// Evaluates whether a specific instance represents a known content type.

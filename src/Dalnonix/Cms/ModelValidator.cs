@@ -69,7 +69,7 @@ internal sealed class ModelValidator
         // Indexers are left out because reading them needs arguments.
         foreach (var property in model.GetType().GetProperties().Where(prop => prop.CanRead && prop.GetIndexParameters().Length == 0))
         {
-            if (NonRecursiveTypes.Contains(property.PropertyType) == true)
+            if (NonRecursiveTypes.Contains(property.PropertyType))
                 continue;
 
             // Skip validatin for value types (ints, bool, etc.)
