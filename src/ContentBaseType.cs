@@ -90,8 +90,8 @@ public readonly struct ContentBaseType : IEquatable<ContentBaseType>
     {
         ArgumentNullException.ThrowIfNull(value);
         
-        var temp = new ContentBaseType(value);
-        return ValueSet.TryGetValue(temp, out var defined) ? defined : temp;
+        var enumValue = new ContentBaseType(value);
+        return ValueSet.TryGetValue(enumValue, out var defined) ? defined : enumValue;
     }
 
     public static bool operator ==(ContentBaseType left, ContentBaseType right) => left.Equals(right);

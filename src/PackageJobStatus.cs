@@ -92,8 +92,8 @@ namespace Dalnonix.Cms.Preview1.Content.Models
         public static explicit operator PackageJobStatus(string value)
         {
             ArgumentNullException.ThrowIfNull(value);
-            var @enum = new PackageJobStatus(value);
-            return ValueSet.TryGetValue(@enum, out var defined) ? defined : @enum;
+            var enumValue = new PackageJobStatus(value);
+            return ValueSet.TryGetValue(enumValue, out var defined) ? defined : enumValue;
         }
 
         public static bool operator ==(PackageJobStatus left, PackageJobStatus right) => left.Equals(right);

@@ -49,8 +49,8 @@ namespace Dalnonix.Cms.Preview1.Content.Models
         public static explicit operator PackageType(string value)
         {
             ArgumentNullException.ThrowIfNull(value);
-            var @enum = new PackageType(value);
-            return ValueSet.TryGetValue(@enum, out var defined) ? defined : @enum;
+            var enumValue = new PackageType(value);
+            return ValueSet.TryGetValue(enumValue, out var defined) ? defined : enumValue;
         }
 
         public static bool operator ==(PackageType left, PackageType right) => left.Equals(right);

@@ -81,13 +81,13 @@ namespace Dalnonix.Cms.Preview1.Content.Models
         public static explicit operator PermissionIdentityType(string value)
         {
             System.ArgumentNullException.ThrowIfNull(value);
-            var temp = new PermissionIdentityType(value);
-            if (ValueSet.TryGetValue(temp, out var result))
+            var enumValue = new PermissionIdentityType(value);
+            if (ValueSet.TryGetValue(enumValue, out var result))
             {
                 return result;
             }
 
-            return temp;
+            return enumValue;
         }
 
         public static bool operator ==(PermissionIdentityType left, PermissionIdentityType right) => left.Equals(right);
@@ -152,13 +152,13 @@ namespace Dalnonix.Cms.Preview1.Content.Models
         public static explicit operator ResourcePermission(string value)
         {
             System.ArgumentNullException.ThrowIfNull(value);
-            var temp = new ResourcePermission(value);
-            if (ValueSet.TryGetValue(temp, out var result))
+            var enumValue = new ResourcePermission(value);
+            if (ValueSet.TryGetValue(enumValue, out var result))
             {
                 return result;
             }
 
-            return temp;
+            return enumValue;
         }
 
         public static bool operator ==(ResourcePermission left, ResourcePermission right) => left.Equals(right);
@@ -241,13 +241,13 @@ namespace Dalnonix.Cms.Preview1.Content.Models
         public static explicit operator VersionStatus(string value)
         {
             System.ArgumentNullException.ThrowIfNull(value);
-            var temp = new VersionStatus(value);
-            if (ValueSet.TryGetValue(temp, out var result))
+            var enumValue = new VersionStatus(value);
+            if (ValueSet.TryGetValue(enumValue, out var result))
             {
                 return result;
             }
 
-            return temp;
+            return enumValue;
         }
 
         public static bool operator ==(VersionStatus left, VersionStatus right) => left.Equals(right);

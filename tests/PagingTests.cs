@@ -57,9 +57,9 @@ public class PagingTests
         var options = Json.Options(ContentItemTests.Article, ContentItemTests.Teaser);
         var content = new StringContent(Json.Write(Page(), options), Encoding.UTF8, "application/json");
 
-        var page = await content.ReaderAsPagedEnumerableAsync<IContentItem, ContentItem>(options);
-        var empty = await new ByteArrayContent([]).ReaderAsPagedEnumerableAsync<IContentItem, ContentItem>(options);
-        var fromNull = await JsonContent.Create<object?>(null).ReaderAsPagedEnumerableAsync<IContentItem, ContentItem>(options);
+        var page = await content.ReadAsPagedEnumerableAsync<IContentItem, ContentItem>(options);
+        var empty = await new ByteArrayContent([]).ReadAsPagedEnumerableAsync<IContentItem, ContentItem>(options);
+        var fromNull = await JsonContent.Create<object?>(null).ReadAsPagedEnumerableAsync<IContentItem, ContentItem>(options);
 
         Assert.Equal(11, page.TotalItemCount);
         Assert.Equal("Hello", Assert.Single(page).DisplayName);

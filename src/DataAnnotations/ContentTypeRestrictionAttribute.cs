@@ -9,17 +9,17 @@ internal sealed class ContentTypeRestrictionAttribute : ValidationAttribute
 
     protected override ValidationResult? IsValid(object? value, ValidationContext validationContext)
     {
-        if (value is IEnumerable<string?> textUrls)
+        if (value is IEnumerable<string?> contentTypes)
         {
             // Null entries, public system component types and "block" in any casing are rejected;
             // each offending value is listed once, with null shown as "null".
-            var invalidUrls = textUrls
+            var invalidContentTypes = contentTypes
                 .Where(a => a == null || SystemComponentTypes.PublicComponents.ContainsKey(a) || Block.Equals(a, StringComparison.OrdinalIgnoreCase))
                 .Distinct().Select(x => x ?? "null").ToList();
 
-            if (invalidUrls.Count > 0)
+            if (invalidContentTypes.Count > 0)
             {
-                return new ValidationResult($"The {validationContext.DisplayName} field contains one or more invalid content types: '{string.Join("', '", invalidUrls)}'.",
+                return new ValidationResult($"The {validationContext.DisplayName} field contains one or more invalid content types: '{string.Join("', '", invalidContentTypes)}'.",
                     validationContext.MemberNames());
             }
         }

@@ -103,8 +103,8 @@ namespace Dalnonix.Cms.Preview1.Content.Models.DataAnnotations
                     return intThis > intOther ?
                         ValidationResult.Success :
                         new ValidationResult(this.FormatErrorMessage(validationContext.DisplayName), validationContext.MemberNames());
-                case double dotThis when otherValue is double dotOther:
-                    return dotThis > dotOther ?
+                case double doubleThis when otherValue is double doubleOther:
+                    return doubleThis > doubleOther ?
                         ValidationResult.Success :
                         new ValidationResult(this.FormatErrorMessage(validationContext.DisplayName), validationContext.MemberNames());
                 // Only DateTimeOffset, int and double are compared, so any other type throws.

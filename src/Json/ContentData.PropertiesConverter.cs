@@ -206,7 +206,7 @@ internal class ContentDataPropertiesConverter
 
         var foundProperty = false;
         var component = new ContentComponent();
-        var propertiesDetails = context.ParentProperty;
+        var componentPath = context.ParentProperty;
 
         while (reader.Read() && reader.TokenType != JsonTokenType.EndObject)
         {
@@ -228,7 +228,7 @@ internal class ContentDataPropertiesConverter
                         if (contentTypeProps is null)
                             throw new JsonException(
                                 $"Unable to find a content type '{contentType}'. Please ensure that the provided content type key matches an existing content type.",
-                                propertiesDetails + "." + property, null, null);
+                                componentPath + "." + property, null, null);
 
                         // Replacing the context makes a following 'content' member read with this
                         // type's property definitions.

@@ -11,16 +11,16 @@ namespace Dalnonix.Cms.Preview1.Content.Models.Json
 	internal class ContentItemListConverter : JsonConverter<IPagedEnumerable<IContentItem>>
 	{
 		private readonly ContentItemConverter _contentItemConverter;
-		private readonly JsonConverter<IPagedEnumerable<IContentItem>> _pageEnumerableConverter;
+		private readonly JsonConverter<IPagedEnumerable<IContentItem>> _pagedEnumerableConverter;
 		public ContentItemListConverter(ContentItemConverter contentItemConverter, JsonConverter<IPagedEnumerable<IContentItem>> pageEnumerableConverter)
 		{
 			_contentItemConverter = contentItemConverter;
-			_pageEnumerableConverter = pageEnumerableConverter;
+			_pagedEnumerableConverter = pageEnumerableConverter;
 		}
 
 		public override void Write(Utf8JsonWriter writer, IPagedEnumerable<IContentItem> value, JsonSerializerOptions options)
 		{
-			_pageEnumerableConverter.Write(writer, value, options);
+			_pagedEnumerableConverter.Write(writer, value, options);
 		}
 
 		public override IPagedEnumerable<IContentItem> Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)

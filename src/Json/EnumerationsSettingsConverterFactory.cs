@@ -111,7 +111,7 @@ internal class EnumerationsSettingsConverter<TValue> : JsonConverter<Enumeration
             return null;
         }
 
-        var valuesObj = new EnumerationSettings<TValue>();
+        var settings = new EnumerationSettings<TValue>();
         foreach (var item in values)
         {
             object? value = null;
@@ -140,10 +140,10 @@ internal class EnumerationsSettingsConverter<TValue> : JsonConverter<Enumeration
 
             // A missing displayName throws from GetProperty; a null displayName becomes an empty
             // string. A duplicate value throws if Values is a dictionary.
-            valuesObj.Values.Add((TValue)value, displayName ?? string.Empty);
+            settings.Values.Add((TValue)value, displayName ?? string.Empty);
         }
 
-        return valuesObj;
+        return settings;
     }
 
     /// <summary>
@@ -190,9 +190,9 @@ internal class EnumerationsSettingsConverter<TValue> : JsonConverter<Enumeration
                     }
                     break;
                 }
-            case IEnumerationSettings<double> doubleAllowedValues:
+            case IEnumerationSettings<double> doubleEnumSettings:
                 {
-                    foreach (var enumItem in doubleAllowedValues.Values)
+                    foreach (var enumItem in doubleEnumSettings.Values)
                     {
                         writer.WriteStartObject();
                         writer.WriteNumber("value", enumItem.Key);

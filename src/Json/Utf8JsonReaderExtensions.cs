@@ -27,11 +27,11 @@ static class Utf8JsonReaderExtensions
             return default;
         }
 
-        if (!Uri.TryCreate(val, UriKind.RelativeOrAbsolute, out var uriNode))
+        if (!Uri.TryCreate(val, UriKind.RelativeOrAbsolute, out var uri))
         {
             throw new JsonException($"value is not a valid URI.", currentProperty, null, null);
         }
 
-        return uriNode;
+        return uri;
     }
 }

@@ -10,17 +10,17 @@ namespace Dalnonix.Cms.Preview1.Content.Models.Json
 	internal class WritableContentItemListConverter : JsonConverter<IPagedEnumerable<ContentItem>>
 	{
 		private readonly ContentItemConverter _contentItemConverter;
-		private readonly JsonConverter<IPagedEnumerable<ContentItem>> _pageEnumerableConverter;
+		private readonly JsonConverter<IPagedEnumerable<ContentItem>> _pagedEnumerableConverter;
 
 		public WritableContentItemListConverter(ContentItemConverter contentItemConverter, JsonConverter<IPagedEnumerable<ContentItem>> pageEnumerableConverter)
 		{
 			_contentItemConverter = contentItemConverter;
-			_pageEnumerableConverter = pageEnumerableConverter;
+			_pagedEnumerableConverter = pageEnumerableConverter;
 		}
 
 		public override void Write(Utf8JsonWriter writer, IPagedEnumerable<ContentItem> value, JsonSerializerOptions options)
 		{
-			_pageEnumerableConverter.Write(writer, value, options);
+			_pagedEnumerableConverter.Write(writer, value, options);
 		}
 
 		public override IPagedEnumerable<ContentItem> Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)

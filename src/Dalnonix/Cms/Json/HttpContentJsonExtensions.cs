@@ -14,7 +14,7 @@ internal static class HttpContentJsonExtensions
     /// Reads the writable item type and then turns each item into its read-only view through
     /// IWritable.AsReadOnly. If TReadOnly does not fit the result, the cast throws.
     /// </summary>
-    public static async Task<IPagedEnumerable<TReadOnly>> ReaderAsPagedEnumerableAsync<TReadOnly, TWritable>(
+    public static async Task<IPagedEnumerable<TReadOnly>> ReadAsPagedEnumerableAsync<TReadOnly, TWritable>(
         this HttpContent content,
         JsonSerializerOptions options,
         CancellationToken cancellationToken = default)
