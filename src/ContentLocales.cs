@@ -25,5 +25,5 @@ public static class ContentLocales
    /// <summary>
    /// Returns <c>true</c> when locale represents all supported locales; otherwise <c>false</c>.
    /// </summary>
-   public static bool IsAll([NotNullWhen(true)] string? locale) => StringComparer.OrdinalIgnoreCase.Equals(locale, "*");
+   public static bool IsAll([NotNullWhen(true)] string? locale) => StringComparer.OrdinalIgnoreCase.Equals(locale, All);
 }

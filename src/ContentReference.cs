@@ -113,7 +113,7 @@ public sealed record ContentReference
                            : $"{CmsContentScheme}/{Key}?{VersionQueryParameter}={Version}"
                        : HasLocale()
                            ? $"{CmsContentScheme}/{Key}?{LocaleQueryParameter}={Locale}"
-                           : "cms://content/" + Key;
+                           : $"{CmsContentScheme}/{Key}";
     }
 
     public bool HasVersion() => !string.IsNullOrEmpty(Version);

@@ -4,8 +4,8 @@ internal static class UriExtensions
 {
     public static bool IsContentFormatted(this Uri uri)
     {
-        return uri.Scheme.Equals("cms", StringComparison.OrdinalIgnoreCase)
-               && uri.Authority.Equals("content", StringComparison.OrdinalIgnoreCase)
+        return uri.Scheme.Equals(UriScheme.Cms, StringComparison.OrdinalIgnoreCase)
+               && uri.Authority.Equals(UriScheme.ContentAuthority, StringComparison.OrdinalIgnoreCase)
                && uri.Segments.Length == 2;
     }
 }

@@ -20,15 +20,15 @@ internal static class SystemComponentTypes
         {
             DisplayName = "Link Component",
             Description = "Component that represents an anchor link",
-            Source = "system",
+            Source = ContentTypeSources.System,
             Created = DateTimeOffset.Parse("1999-01-01 00:00:00Z", CultureInfo.InvariantCulture),
             SortOrder = int.MaxValue - 1,
             Properties =
             {
-                { "url", new UrlProperty() },
-                { "title", new StringProperty() },
-                { "text", new StringProperty() },
-                { "target", new StringProperty() }
+                { ContentPropertyConstants.Url, new UrlProperty() },
+                { ContentPropertyConstants.Title, new StringProperty() },
+                { ContentPropertyConstants.Text, new StringProperty() },
+                { ContentPropertyConstants.Target, new StringProperty() }
             },
             Usage = { ContentTypeUsage.Property }
         }.AsReadOnly();
