@@ -54,8 +54,7 @@ internal class ContentDataPropertiesConverter
         // ReadProperty, so their EndObject never reaches this loop.
         while (!foundEnd && reader.Read())
         {
-            var t = reader.TokenType;
-            switch (t)
+            switch (reader.TokenType)
             {
                 case JsonTokenType.PropertyName:
                     // A null name becomes the empty string and is then looked up like any other

@@ -8,8 +8,6 @@ internal class IntConverter : JsonConverter<int>
     /// <inheritdoc/>
     public override void Write(Utf8JsonWriter writer, int value, JsonSerializerOptions options)
     {
-        // Null reads as 0; numbers outside the int range, or with a fraction, throw a
-        // JsonException instead of being truncated.
         writer.WriteNumberValue(value);
     }
 
@@ -18,6 +16,8 @@ internal class IntConverter : JsonConverter<int>
         ref Utf8JsonReader reader,
         Type typeToConvert,
         JsonSerializerOptions options) =>
+        // Null reads as 0; numbers outside the int range, or with a fraction, throw a
+        // JsonException instead of being truncated.
         reader.TokenType switch
         {
             JsonTokenType.Number => reader.TryGetInt64(out var longValue)

@@ -72,7 +72,7 @@ internal sealed class ModelValidator
             if (NonRecursiveTypes.Contains(property.PropertyType))
                 continue;
 
-            // Skip validatin for value types (ints, bool, etc.)
+            // Skip validation for value types (ints, bool, etc.)
             if (property.PropertyType.IsValueType)
                 continue;
 
