@@ -12,10 +12,10 @@ namespace Dalnonix.Cms.Preview1.Content.Models.Json
 	{
 		private readonly ContentItemConverter _contentItemConverter;
 		private readonly JsonConverter<IPagedEnumerable<IContentItem>> _pagedEnumerableConverter;
-		public ContentItemListConverter(ContentItemConverter contentItemConverter, JsonConverter<IPagedEnumerable<IContentItem>> pageEnumerableConverter)
+		public ContentItemListConverter(ContentItemConverter contentItemConverter, JsonConverter<IPagedEnumerable<IContentItem>> pagedEnumerableConverter)
 		{
 			_contentItemConverter = contentItemConverter;
-			_pagedEnumerableConverter = pageEnumerableConverter;
+			_pagedEnumerableConverter = pagedEnumerableConverter;
 		}
 
 		public override void Write(Utf8JsonWriter writer, IPagedEnumerable<IContentItem> value, JsonSerializerOptions options)

@@ -12,10 +12,10 @@ namespace Dalnonix.Cms.Preview1.Content.Models.Json
 		private readonly ContentItemConverter _contentItemConverter;
 		private readonly JsonConverter<IPagedEnumerable<ContentItem>> _pagedEnumerableConverter;
 
-		public WritableContentItemListConverter(ContentItemConverter contentItemConverter, JsonConverter<IPagedEnumerable<ContentItem>> pageEnumerableConverter)
+		public WritableContentItemListConverter(ContentItemConverter contentItemConverter, JsonConverter<IPagedEnumerable<ContentItem>> pagedEnumerableConverter)
 		{
 			_contentItemConverter = contentItemConverter;
-			_pagedEnumerableConverter = pageEnumerableConverter;
+			_pagedEnumerableConverter = pagedEnumerableConverter;
 		}
 
 		public override void Write(Utf8JsonWriter writer, IPagedEnumerable<ContentItem> value, JsonSerializerOptions options)
